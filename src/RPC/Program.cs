@@ -40,8 +40,7 @@ namespace RPC
                 var game = Process.GetProcessesByName("game").FirstOrDefault();
                 if (game == null)
                 {
-                    Process current = Process.GetCurrentProcess();
-                    current.Kill();
+                    Process.GetCurrentProcess().Kill();
                 }
 
                 Thread.Sleep(10000);
